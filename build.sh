@@ -6,7 +6,22 @@ set -eu
 cd "$(dirname "$0")"
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 dotnet build tests/ListDll.Tests/ListDll.Tests.csproj -nologo -v q
+dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q
 [ "${1:-}" = "test" ] || exit 0
+
+# The SQL Server stand-in on a free loopback port, with a fresh database from db/ListDll.sql.
+srvlog=$(mktemp)
+dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port 0 --script db/ListDll.sql >"$srvlog" 2>&1 &
+srvpid=$!
+trap 'kill $srvpid 2>/dev/null; rm -f "$srvlog"' EXIT
+for _ in $(seq 1 100); do
+	grep -q '^listening' "$srvlog" && break
+	kill -0 $srvpid 2>/dev/null || { cat "$srvlog"; exit 1; }
+	sleep 0.2
+done
+port=$(sed -n 's/^listening on 127.0.0.1:\([0-9]*\)$/\1/p' "$srvlog")
+[ -n "$port" ] || { cat "$srvlog"; exit 1; }
+export LISTDLL_CONNECTION="Data Source=127.0.0.1,$port;Initial Catalog=ListDll;User ID=sa;Password=standin;Pooling=false"
 
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=$(mktemp)
