@@ -201,3 +201,25 @@ CREATE TABLE Service (
 	Remarks varchar(100)
 )
 GO
+CREATE PROCEDURE Ins_ListAircraft
+	@Aircraft varchar(10), @AircraftICAO varchar(10), @Description varchar(200), @Family varchar(10),
+	@Capacity int, @MaxRows tinyint, @MaxColumns tinyint, @MTOW int, @WakeCategory varchar(10),
+	@Wing int, @Length int, @FwdDoor bit, @BodyType int
+AS
+BEGIN
+	INSERT INTO ListAircraft(Aircraft, AircraftICAO, Description, Family, Capacity, MaxRows, MaxColumns, MTOW, WakeCategory, Wing, Length, FwdDoor, BodyType)
+	VALUES(@Aircraft, @AircraftICAO, @Description, @Family, @Capacity, @MaxRows, @MaxColumns, @MTOW, @WakeCategory, @Wing, @Length, @FwdDoor, @BodyType);
+END
+GO
+CREATE PROCEDURE Upd_ListAircraft
+	@Aircraft varchar(10), @AircraftICAO varchar(10), @Description varchar(200), @Family varchar(10),
+	@Capacity int, @MaxRows tinyint, @MaxColumns tinyint, @MTOW int, @WakeCategory varchar(10),
+	@Wing int, @Length int, @FwdDoor bit, @BodyType int
+AS
+BEGIN
+	UPDATE ListAircraft SET AircraftICAO = @AircraftICAO, Description = @Description, Family = @Family,
+		Capacity = @Capacity, MaxRows = @MaxRows, MaxColumns = @MaxColumns, MTOW = @MTOW,
+		WakeCategory = @WakeCategory, Wing = @Wing, Length = @Length, FwdDoor = @FwdDoor, BodyType = @BodyType
+	WHERE Aircraft = @Aircraft;
+END
+GO

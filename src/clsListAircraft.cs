@@ -346,8 +346,7 @@ namespace ListDll
 		}
 
 		/// <summary>
-		/// Looks the record up by ICAO code, but the parameter is filled from the Aircraft field,
-		/// so the code to find must be put in Aircraft before the call.
+		/// Looks the record up by the ICAO code in AircraftICAO.
 		/// </summary>
 		public bool GetByKeyICAO()
 		{
@@ -365,7 +364,7 @@ namespace ListDll
 				cnnCls.Open();
 
 				SqlParameter prm = new SqlParameter("@AircraftICAO", SqlDbType.VarChar, 10);
-				prm.Value = mvarAircraft;
+				prm.Value = mvarAircraftICAO;
 				sqlCommand.Parameters.Add(prm);
 				rdr = sqlCommand.ExecuteReader();
 				int i = 0;
@@ -399,9 +398,21 @@ namespace ListDll
 					else
 						mvarFwdDoor = true;
 
-					// Unlike GetByKey, a null BodyType here throws, the whole lookup returns false
-					// and AircraftGroupId is never read.
+					// Unlike GetByKey, a null BodyType here throws and the whole lookup returns
+					// false.
 					mvarBodyType  = int.Parse(rdr["BodyType"].ToString());
+
+					try
+					{
+						if ((rdr["AircraftGroupId"] != null) && (rdr["AircraftGroupId"]!= System.DBNull.Value))
+							mvarAircraftGroupId = Convert.ToInt32(rdr["AircraftGroupId"]);
+						else
+							mvarAircraftGroupId = 0;
+					}
+					catch
+					{
+						mvarAircraftGroupId = 0;
+					}
 
 					i++;
 				}
@@ -527,9 +538,8 @@ namespace ListDll
 		}
 
 		/// <summary>
-		/// Updates the row keyed by Aircraft through Upd_ListAircraft. Description is sized 50 here
-		/// against 200 in Add, and WakeCategory 1 against 10, so longer values are cut down by the
-		/// parameter size before they reach the database.
+		/// Updates the row keyed by Aircraft through Upd_ListAircraft, with the same parameter sizes
+		/// as Add.
 		/// </summary>
 		public bool Update()
 		{
@@ -543,7 +553,7 @@ namespace ListDll
 				prm1.Value = mvarAircraftICAO;
 				sqlCommand.Parameters.Add(prm1);
 
-				SqlParameter prm2 = new SqlParameter("@Description", SqlDbType.VarChar, 50);
+				SqlParameter prm2 = new SqlParameter("@Description", SqlDbType.VarChar, 200);
 				prm2.Value = mvarDescription;
 				sqlCommand.Parameters.Add(prm2);
 
@@ -567,7 +577,7 @@ namespace ListDll
 				prm6.Value = mvarMTOW;
 				sqlCommand.Parameters.Add(prm6);
 				
-				SqlParameter prm7 = new SqlParameter("@WakeCategory", SqlDbType.VarChar, 1);
+				SqlParameter prm7 = new SqlParameter("@WakeCategory", SqlDbType.VarChar, 10);
 				prm7.Value = mvarWakeCategory;
 				sqlCommand.Parameters.Add(prm7);
 
@@ -604,8 +614,7 @@ namespace ListDll
 		}
 
 		/// <summary>
-		/// Clears the fields back to defaults. AircraftGroupId is left as it was, so a following
-		/// UpdateAircraftGroup would still send the previous group.
+		/// Clears the fields back to defaults.
 		/// </summary>
 		public void ResetAll()
 		{
@@ -622,6 +631,7 @@ namespace ListDll
 			mvarLength = 0;
 			mvarFwdDoor = true;
 			mvarBodyType = 0;
+			mvarAircraftGroupId = 0;
 		}
 
 		/// <summary>

@@ -33,8 +33,7 @@ namespace ListDll
         }
 
         /// <summary>
-        /// MinPushTime, MinParkTime and AircraftGroupId start at 0, and GetByKey never fills
-        /// MinPushTime or MinParkTime from the row.
+        /// MinPushTime, MinParkTime and AircraftGroupId start at 0.
         /// </summary>
         int _minPushTime = 0;
         public int MinPushTime
@@ -118,6 +117,16 @@ namespace ListDll
                     try
                     {
                         _odr = Convert.ToInt32(dtrItem["Odr"]);
+                    }
+                    catch { }
+                    try
+                    {
+                        _minPushTime = Convert.ToInt32(dtrItem["MinPushTime"]);
+                    }
+                    catch { }
+                    try
+                    {
+                        _minParkTime = Convert.ToInt32(dtrItem["MinParkTime"]);
                     }
                     catch { }
                 }

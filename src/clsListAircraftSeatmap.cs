@@ -131,10 +131,6 @@ namespace ListDll
 			}
 		}
 
-		/// <summary>
-		/// Add sizes Seatmap at 20 but Update at 10, so a name longer than 10 can be added yet is
-		/// cut when it is updated.
-		/// </summary>
 		public bool Add()
 		{
 			try
@@ -195,7 +191,7 @@ namespace ListDll
 					+ " Aircraft = @Aircraft";
 				SqlCommand sqlCommand = new SqlCommand(cmd, cnnCls);
 
-				SqlParameter prm2 = new SqlParameter("@Seatmap", SqlDbType.VarChar, 10);
+				SqlParameter prm2 = new SqlParameter("@Seatmap", SqlDbType.VarChar, 20);
 				prm2.Value = mvarSeatmap;
 				sqlCommand.Parameters.Add(prm2);
 												

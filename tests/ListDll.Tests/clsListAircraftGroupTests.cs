@@ -22,6 +22,8 @@ public class clsListAircraftGroupTests
 			Assert.Equal("WIDE", objGroup.Code);
 			Assert.Equal("Wide bodies", objGroup.Description);
 			Assert.Equal(2, objGroup.Odr);
+			Assert.Equal(15, objGroup.MinPushTime);
+			Assert.Equal(40, objGroup.MinParkTime);
 		}
 	}
 }

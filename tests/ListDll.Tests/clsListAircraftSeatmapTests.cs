@@ -23,10 +23,10 @@ public class clsListAircraftSeatmapTests
 			Assert.Single(objSeatmap.GetByAircraft().Tables["ListAircraftSeatmap"].Rows);
 			Assert.NotEmpty(objSeatmap.GetAll().Tables["ListAircraftSeatmap"].Rows);
 
-			objSeatmap.Seatmap = "C12Y162";
+			objSeatmap.Seatmap = "C12Y162-SPECIAL";
 			Assert.True(objSeatmap.Update());
 			Assert.True(objSeatmap.GetByKey());
-			Assert.Equal("C12Y162", objSeatmap.Seatmap);
+			Assert.Equal("C12Y162-SPECIAL", objSeatmap.Seatmap);
 
 			Assert.True(objSeatmap.Delete());
 			Assert.False(objSeatmap.GetByKey());

@@ -40,4 +40,63 @@ public class clsListAircraftTests
 			Assert.False(objAircraft.GetByKey());
 		}
 	}
+
+	[Fact]
+	public void LooksUpByICAOCodeAlone()
+	{
+		using (SqlConnection cnn = Db.Open())
+		{
+			Insert(cnn, "333", "A333", 3);
+			Insert(cnn, "A333", "A33X", 4);
+			clsListAircraft objAircraft = NewAircraft(cnn);
+			objAircraft.AircraftICAO = "A333";
+			Assert.True(objAircraft.GetByKeyICAO());
+			Assert.Equal("333", objAircraft.Aircraft);
+			Assert.Equal(3, objAircraft.AircraftGroupId);
+		}
+	}
+
+	[Fact]
+	public void AddsAndUpdatesThroughProcedures()
+	{
+		using (SqlConnection cnn = Db.Open())
+		{
+			clsListAircraft objAircraft = NewAircraft(cnn);
+			objAircraft.ResetAll();
+			objAircraft.Aircraft = "359";
+			objAircraft.AircraftICAO = "A359";
+			objAircraft.Description = "Airbus A350-900";
+			objAircraft.Capacity = 305;
+			objAircraft.MaxRows = 50;
+			objAircraft.MaxColumns = 9;
+			objAircraft.MTOW = 280000;
+			objAircraft.WakeCategory = "H";
+			objAircraft.Wing = 65;
+			objAircraft.Length = 67;
+			objAircraft.FwdDoor = false;
+			objAircraft.BodyType = 2;
+			Assert.True(objAircraft.Add());
+			Assert.False(objAircraft.Add());
+
+			objAircraft.Description = new string('D', 60);
+			objAircraft.WakeCategory = "SUPER";
+			objAircraft.Capacity = 320;
+			Assert.True(objAircraft.Update());
+			objAircraft.ResetAll();
+			objAircraft.Aircraft = "359";
+			Assert.True(objAircraft.GetByKey());
+			Assert.Equal(new object[] { "A359", new string('D', 60), "SUPER", 320, (byte)50, 280000, 65, false, 2 },
+				new object[] { objAircraft.AircraftICAO, objAircraft.Description, objAircraft.WakeCategory, objAircraft.Capacity, objAircraft.MaxRows,
+					objAircraft.MTOW, objAircraft.Wing, objAircraft.FwdDoor, objAircraft.BodyType });
+		}
+	}
+
+	[Fact]
+	public void ResetAllClearsTheGroup()
+	{
+		clsListAircraft objAircraft = new clsListAircraft();
+		objAircraft.AircraftGroupId = 5;
+		objAircraft.ResetAll();
+		Assert.Equal(0, objAircraft.AircraftGroupId);
+	}
 }
