@@ -11,7 +11,9 @@ public class clsListBagTypeTests
 		{
 			clsListBagType objBag = new clsListBagType { cnnCls = cnn, BagType = "PR", Description = "Priority" };
 			Assert.True(objBag.Add());
+			long lngLog = Db.LogLength();
 			Assert.False(objBag.Add());
+			Assert.True(Db.LogLength() > lngLog);
 			objBag.Description = "Priority bag";
 			Assert.True(objBag.Update());
 			objBag.ResetAll();
