@@ -3,7 +3,7 @@
 // DECLARE, SET, SELECT @var = ..., IF and WHILE with BEGIN ... END blocks are interpreted here,
 // every other statement goes to SQLite with the variables bound as its parameters. Only what
 // SQLite reads differently is translated: '+' beside a string literal joins strings, Limit is an
-// ordinary name, N'...' is a plain string.
+// ordinary name, ISNULL( is IFNULL(, N'...' is a plain string, SELECT TOP n ... ends in LIMIT n.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -36,7 +36,6 @@ namespace SqlServerStandIn
 		{
 			cnnDb.Open();
 			cnnDb.CreateFunction("GETDATE", () => DateTime.Now.ToString(DateFormat, CultureInfo.InvariantCulture));
-			cnnDb.CreateFunction("ISNULL", (object a, object b) => a ?? b);
 			cnnDb.CreateFunction("LEN", (string s) => s == null ? (long?)null : s.TrimEnd(' ').Length);
 			cnnDb.CreateFunction("CHARINDEX", (string find, string text) =>
 				find == null || text == null ? (long?)null : text.IndexOf(find, StringComparison.OrdinalIgnoreCase) + 1);
@@ -191,6 +190,7 @@ namespace SqlServerStandIn
 		private void RunSimple(List<Token> lstTokens, Dictionary<string, object> dicVars, Outcome objOutcome)
 		{
 			Token objFirst = lstTokens[0];
+			int intItem = lstTokens.Count > 2 && lstTokens[1].Is("TOP") ? 3 : 1;
 			if (objFirst.Is("DECLARE"))
 			{
 				foreach (List<Token> lstPart in Parser.SplitAtCommas(lstTokens.GetRange(1, lstTokens.Count - 1)))
@@ -209,7 +209,7 @@ namespace SqlServerStandIn
 			else if (objFirst.Is("PRINT"))
 			{
 			}
-			else if (objFirst.Is("SELECT") && lstTokens.Count > 2 && lstTokens[1].Kind == TokenKind.Variable && lstTokens[2].Text == "=")
+			else if (objFirst.Is("SELECT") && lstTokens.Count > intItem + 1 && lstTokens[intItem].Kind == TokenKind.Variable && lstTokens[intItem + 1].Text == "=")
 			{
 				// SELECT @a = expr, @b = expr FROM ...: the last row's values are assigned.
 				List<string> lstTargets = new List<string>();
@@ -218,7 +218,7 @@ namespace SqlServerStandIn
 				for (int i = 0; i < lstTokens.Count; i++)
 				{
 					Token t = lstTokens[i];
-					bool blnItemStart = i == 1 || (intDepth == 0 && i > 0 && lstTokens[i - 1].Text == ",");
+					bool blnItemStart = i == intItem || (intDepth == 0 && i > 0 && lstTokens[i - 1].Text == ",");
 					if (blnItemStart && t.Kind == TokenKind.Variable && i + 1 < lstTokens.Count && lstTokens[i + 1].Text == "=")
 					{
 						lstTargets.Add(t.Text);
@@ -243,18 +243,28 @@ namespace SqlServerStandIn
 		private static string Translate(List<Token> lstTokens)
 		{
 			StringBuilder sb = new StringBuilder();
-			for (int i = 0; i < lstTokens.Count; i++)
+			string strLimit = "";
+			int intStart = 0;
+			if (lstTokens.Count > 2 && lstTokens[0].Is("SELECT") && lstTokens[1].Is("TOP") && lstTokens[2].Kind == TokenKind.Number)
+			{
+				sb.Append("SELECT ");
+				strLimit = " LIMIT " + lstTokens[2].Text;
+				intStart = 3;
+			}
+			for (int i = intStart; i < lstTokens.Count; i++)
 			{
 				Token t = lstTokens[i];
 				if (t.Text == "+" && ((i > 0 && lstTokens[i - 1].Kind == TokenKind.String) || (i + 1 < lstTokens.Count && lstTokens[i + 1].Kind == TokenKind.String)))
 					sb.Append("||");
+				else if (t.Is("ISNULL") && i + 1 < lstTokens.Count && lstTokens[i + 1].Text == "(")
+					sb.Append("IFNULL");
 				else if (t.Kind == TokenKind.Word && t.Is("LIMIT"))
 					sb.Append("[" + t.Text + "]");
 				else
 					sb.Append(t.Text);
 				sb.Append(' ');
 			}
-			return sb.ToString();
+			return sb.Append(strLimit).ToString();
 		}
 
 		#endregion
@@ -344,7 +354,14 @@ namespace SqlServerStandIn
 		{
 			string strType = (strDeclared ?? "").ToLowerInvariant();
 			int intParen = strType.IndexOf('(');
-			if (intParen >= 0) strType = strType.Substring(0, intParen).Trim();
+			int intDeclaredScale = -1;
+			if (intParen >= 0)
+			{
+				string[] strSize = strType.Substring(intParen + 1).TrimEnd(')', ' ').Split(',');
+				if (strSize.Length == 2) intDeclaredScale = int.Parse(strSize[1].Trim());
+				strType = strType.Substring(0, intParen).Trim();
+			}
+			if (strType == "money" || strType == "smallmoney") intDeclaredScale = 4;
 			List<object> lstValues = objResult.Rows.Select(r => r[i]).Where(v => v != null).ToList();
 			ColumnKind kind;
 			switch (strType)
@@ -381,8 +398,9 @@ namespace SqlServerStandIn
 					case ColumnKind.DateTime: row[i] = DateTime.Parse(Convert.ToString(val, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture); break;
 					case ColumnKind.Decimal:
 						decimal dec = Convert.ToDecimal(val, CultureInfo.InvariantCulture);
+						if (intDeclaredScale >= 0) dec = Math.Round(dec, intDeclaredScale) + new decimal(0, 0, 0, false, (byte)intDeclaredScale);
 						row[i] = dec;
-						intScale = Math.Max(intScale, Math.Min(10, (decimal.GetBits(dec)[3] >> 16) & 0xFF));
+						intScale = intDeclaredScale >= 0 ? intDeclaredScale : Math.Max(intScale, Math.Min(10, (decimal.GetBits(dec)[3] >> 16) & 0xFF));
 						break;
 				}
 			}

@@ -92,6 +92,23 @@ public class clsListAircraftTests
 	}
 
 	[Fact]
+	public void ListsAGroupAndMovesATypeIntoIt()
+	{
+		using (SqlConnection cnn = Db.Open())
+		{
+			Insert(cnn, "G1", "G1X", 31);
+			Insert(cnn, "G2", "G2X", 0);
+			clsListAircraft objAircraft = NewAircraft(cnn);
+			objAircraft.Aircraft = "G2";
+			objAircraft.AircraftGroupId = 31;
+			Assert.Contains("G2", objAircraft.GetByAircraftGroupId(0, true).Tables["ParkingBay"].Rows.Cast<DataRow>().Select(r => (string)r["Aircraft"]));
+			Assert.True(objAircraft.UpdateAircraftGroup());
+			Assert.Equal(new[] { "G1", "G2" }, objAircraft.GetByAircraftGroupId(31, false).Tables["ParkingBay"].Rows.Cast<DataRow>().Select(r => (string)r["Aircraft"]));
+			Assert.DoesNotContain("G2", objAircraft.GetByAircraftGroupId(32, true).Tables["ParkingBay"].Rows.Cast<DataRow>().Select(r => (string)r["Aircraft"]));
+		}
+	}
+
+	[Fact]
 	public void ResetAllClearsTheGroup()
 	{
 		clsListAircraft objAircraft = new clsListAircraft();

@@ -29,4 +29,21 @@ public class clsListCityTests
 			Assert.False(objCity.GetByKey());
 		}
 	}
+
+	[Fact]
+	public void GivesLocalAirportsAndRouteTypes()
+	{
+		using (SqlConnection cnn = Db.Open())
+		{
+			foreach (string[] strCity in new[] { new[] { "SGN", "VN" }, new[] { "HAN", "VN" }, new[] { "BKK", "TH" } })
+				Assert.True(new clsListCity { cnnCls = cnn, City = strCity[0], CityName = strCity[0], Country = strCity[1] }.Add());
+			clsListCity objCity = new clsListCity { cnnCls = cnn };
+			string[] strLocal = objCity.GetLocalAirports().Tables["City"].Rows.Cast<DataRow>().Select(r => (string)r["City"]).ToArray();
+			Assert.Contains("SGN", strLocal);
+			Assert.Contains("HAN", strLocal);
+			Assert.DoesNotContain("BKK", strLocal);
+			Assert.Equal("INT", objCity.GetRouteType("SGN-BKK"));
+			Assert.Equal("DOM", objCity.GetRouteType("SGN-HAN"));
+		}
+	}
 }

@@ -39,4 +39,17 @@ public class clsServiceTests
 			Assert.False(objService.GetByKey());
 		}
 	}
+
+	[Fact]
+	public void ListsOneKindByName()
+	{
+		using (SqlConnection cnn = Db.Open())
+		{
+			Assert.True(NewService(cnn, 511, "Water truck", "RMP", 10m).Add());
+			Assert.True(NewService(cnn, 512, "Belt loader", "RMP", 20m).Add());
+			Assert.True(NewService(cnn, 513, "Lounge", "PAX", 30m).Add());
+			clsService objService = new clsService { cnnCls = cnn, ServiceKind = "RMP" };
+			Assert.Equal(new[] { "Belt loader", "Water truck" }, objService.GetByKind().Tables["Service"].Rows.Cast<DataRow>().Select(r => (string)r["ServiceName"]));
+		}
+	}
 }
