@@ -7,6 +7,7 @@ cd "$(dirname "$0")"
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 dotnet build tests/ListDll.Tests/ListDll.Tests.csproj -nologo -v q
 dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q
+dotnet build examples/ListDllExample/ListDllExample.csproj -nologo -v q
 [ "${1:-}" = "test" ] || exit 0
 
 # The SQL Server stand-in on a free loopback port, with a fresh database from db/ListDll.sql.
