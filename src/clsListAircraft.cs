@@ -401,18 +401,7 @@ namespace ListDll
 					// Unlike GetByKey, a null BodyType here throws and the whole lookup returns
 					// false.
 					mvarBodyType  = int.Parse(rdr["BodyType"].ToString());
-
-					try
-					{
-						if ((rdr["AircraftGroupId"] != null) && (rdr["AircraftGroupId"]!= System.DBNull.Value))
-							mvarAircraftGroupId = Convert.ToInt32(rdr["AircraftGroupId"]);
-						else
-							mvarAircraftGroupId = 0;
-					}
-					catch
-					{
-						mvarAircraftGroupId = 0;
-					}
+					mvarAircraftGroupId = (rdr["AircraftGroupId"] != System.DBNull.Value) ? Convert.ToInt32(rdr["AircraftGroupId"]) : 0;
 
 					i++;
 				}

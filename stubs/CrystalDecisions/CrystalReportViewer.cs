@@ -23,11 +23,6 @@ namespace CrystalDecisions.Windows.Forms
 
 		public bool DisplayGroupTree { get; set; } = true;
 
-		public DataGridView Grid
-		{
-			get { return grdRows; }
-		}
-
 		public object ReportSource
 		{
 			get { return mvarReportSource; }

@@ -14,19 +14,12 @@ namespace CrystalDecisions.CrystalReports.Engine
 		private DataTable mvarDataSource;
 		private Dictionary<string, object> mvarParameters = new Dictionary<string, object>();
 
-		public string FileName
-		{
-			get { return mvarFileName; }
-		}
-
-		public DataTable DataSource
+		/// <summary>
+		/// The rows that the viewer shows.
+		/// </summary>
+		internal DataTable DataSource
 		{
 			get { return mvarDataSource; }
-		}
-
-		public IDictionary<string, object> Parameters
-		{
-			get { return mvarParameters; }
 		}
 
 		/// <summary>

@@ -26,11 +26,9 @@ namespace SqlServerStandIn
 		private class Procedure
 		{
 			public string Name;
-			public List<KeyValuePair<string, string>> Parameters = new List<KeyValuePair<string, string>>();
+			public List<string> Parameters = new List<string>();
 			public Block Body;
 		}
-
-		private class ReturnSignal : Exception { }
 
 		public Engine()
 		{
@@ -71,21 +69,8 @@ namespace SqlServerStandIn
 			while (i < lstTokens.Count && !lstTokens[i].Is("AS"))
 			{
 				if (lstTokens[i].Kind == TokenKind.Variable)
-				{
-					string strName = lstTokens[i].Text;
-					string strDefault = null;
-					int intDepth = 0;
-					for (i++; i < lstTokens.Count && !lstTokens[i].Is("AS"); i++)
-					{
-						if (lstTokens[i].Text == "(") intDepth++;
-						else if (lstTokens[i].Text == ")") intDepth--;
-						else if (intDepth == 0 && lstTokens[i].Text == ",") break;
-						else if (intDepth == 0 && lstTokens[i].Text == "=") strDefault = lstTokens[i + 1].Text;
-					}
-					objProc.Parameters.Add(new KeyValuePair<string, string>(strName, strDefault));
-				}
-				else
-					i++;
+					objProc.Parameters.Add(lstTokens[i].Text);
+				i++;
 			}
 			objProc.Body = Parser.ParseBlock(lstTokens.GetRange(i + 1, lstTokens.Count - i - 1));
 			return objProc;
@@ -97,17 +82,12 @@ namespace SqlServerStandIn
 			if (!dicProcedures.TryGetValue(Token.Bare(strName), out objProc))
 				return Outcome.Failed("Could not find stored procedure '" + strName + "'.");
 			Dictionary<string, object> dicVars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-			foreach (KeyValuePair<string, string> par in objProc.Parameters)
+			foreach (string strParameter in objProc.Parameters)
 			{
 				object val;
-				if (dicParams.TryGetValue(par.Key, out val))
-					dicVars[par.Key] = val;
-				else if (par.Value != null && !par.Value.Equals("NULL", StringComparison.OrdinalIgnoreCase))
-					dicVars[par.Key] = par.Value.Trim('\'');
-				else if (par.Value != null)
-					dicVars[par.Key] = null;
-				else
-					return Outcome.Failed("Procedure or function '" + objProc.Name + "' expects parameter '" + par.Key + "', which was not supplied.");
+				if (!dicParams.TryGetValue(strParameter, out val))
+					return Outcome.Failed("Procedure or function '" + objProc.Name + "' expects parameter '" + strParameter + "', which was not supplied.");
+				dicVars[strParameter] = val;
 			}
 			return Run(objProc.Body, dicVars);
 		}
@@ -134,9 +114,6 @@ namespace SqlServerStandIn
 				try
 				{
 					RunBlock(objBlock, dicVars, objOutcome);
-				}
-				catch (ReturnSignal)
-				{
 				}
 				catch (Exception ex)
 				{
@@ -203,11 +180,6 @@ namespace SqlServerStandIn
 			{
 				if (lstTokens.Count > 2 && lstTokens[1].Kind == TokenKind.Variable && lstTokens[2].Text == "=")
 					dicVars[lstTokens[1].Text] = Evaluate(Translate(lstTokens.GetRange(3, lstTokens.Count - 3)), dicVars);
-			}
-			else if (objFirst.Is("RETURN"))
-				throw new ReturnSignal();
-			else if (objFirst.Is("PRINT"))
-			{
 			}
 			else if (objFirst.Is("SELECT") && lstTokens.Count > intItem + 1 && lstTokens[intItem].Kind == TokenKind.Variable && lstTokens[intItem + 1].Text == "=")
 			{

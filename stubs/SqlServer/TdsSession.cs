@@ -3,7 +3,6 @@
 // tokens, as described in the MS-TDS specification.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;

@@ -76,7 +76,9 @@ public class clsListAircraftTests
 			objAircraft.FwdDoor = false;
 			objAircraft.BodyType = 2;
 			Assert.True(objAircraft.Add());
+			long lngLog = Db.LogLength();
 			Assert.False(objAircraft.Add());
+			Assert.True(Db.LogLength() > lngLog);
 
 			objAircraft.Description = new string('D', 60);
 			objAircraft.WakeCategory = "SUPER";
