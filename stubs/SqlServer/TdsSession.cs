@@ -45,7 +45,7 @@ namespace SqlServerStandIn
 						case 0x12: SendPreLoginReply(); break;
 						case 0x10: SendLoginReply(); break;
 						case 0x01: SendResults(RunBatch(bytMessage)); break;
-						case 0x03: SendResults(RunRpc(bytMessage)); break;
+						case 0x03: SendResults(RunRpcOrFail(bytMessage)); break;
 						case 0x06: SendDone(0x0020, 0); break;
 						default: SendResults(Outcome.Failed("Unsupported TDS message type " + bytType)); break;
 					}
@@ -99,6 +99,21 @@ namespace SqlServerStandIn
 			int intPos = BitConverter.ToInt32(bytMessage, 0);
 			string strSql = Encoding.Unicode.GetString(bytMessage, intPos, bytMessage.Length - intPos);
 			return objEngine.Execute(strSql, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase));
+		}
+
+		/// <summary>
+		/// A request that cannot be read is answered with an error, and the connection goes on.
+		/// </summary>
+		private Outcome RunRpcOrFail(byte[] bytMessage)
+		{
+			try
+			{
+				return RunRpc(bytMessage);
+			}
+			catch (Exception ex) when (ex is NotSupportedException || ex is ArgumentException)
+			{
+				return Outcome.Failed(ex.Message);
+			}
 		}
 
 		private Outcome RunRpc(byte[] bytMessage)
@@ -266,22 +281,17 @@ namespace SqlServerStandIn
 			public byte[] Take(int n) { byte[] b = new byte[n]; Array.Copy(bytData, Pos, b, 0, n); Pos += n; return b; }
 			public string Unicode(int chars) { string s = Encoding.Unicode.GetString(bytData, Pos, chars * 2); Pos += chars * 2; return s; }
 
+			/// <summary>
+			/// The types that SqlClient sends for the library's parameters: INTN, BITN, DATETIMN,
+			/// DECIMALN/NUMERICN, VARCHAR, NVARCHAR, and NTEXT for a long statement.
+			/// </summary>
 			public object Value()
 			{
 				byte bytType = Byte();
 				switch (bytType)
 				{
-					case 0x30: return (long)Byte();
-					case 0x32: return Byte() != 0;
-					case 0x34: return (long)BitConverter.ToInt16(Take(2), 0);
-					case 0x38: return (long)Int32();
-					case 0x7F: return BitConverter.ToInt64(Take(8), 0);
-					case 0x3E: return BitConverter.ToDouble(Take(8), 0);
-					case 0x3B: return (double)BitConverter.ToSingle(Take(4), 0);
-					case 0x3D: return ToDateTime(Take(8));
 					case 0x26:
 					case 0x68:
-					case 0x6D:
 					case 0x6F:
 					{
 						Byte();
@@ -290,7 +300,6 @@ namespace SqlServerStandIn
 						byte[] b = Take(n);
 						if (bytType == 0x68) return b[0] != 0;
 						if (bytType == 0x6F) return ToDateTime(b);
-						if (bytType == 0x6D) return n == 4 ? BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0);
 						if (n == 1) return (long)b[0];
 						if (n == 2) return (long)BitConverter.ToInt16(b, 0);
 						if (n == 4) return (long)BitConverter.ToInt32(b, 0);
@@ -305,63 +314,31 @@ namespace SqlServerStandIn
 						int n = Byte();
 						if (n == 0) return null;
 						bool blnPositive = Byte() == 1;
-						byte[] b = Take(n - 1);
-						System.Numerics.BigInteger big = new System.Numerics.BigInteger(b, true, false);
-						decimal dec = (decimal)big;
+						decimal dec = (decimal)new System.Numerics.BigInteger(Take(n - 1), true, false);
 						for (int i = 0; i < intScale; i++) dec /= 10;
 						return blnPositive ? dec : -dec;
 					}
 					case 0xA7:
-					case 0xAF:
 					case 0xE7:
-					case 0xEF:
-					case 0xA5:
-					case 0xAD:
 					{
-						int intMax = UInt16();
-						if (bytType != 0xA5 && bytType != 0xAD) Take(5);
-						byte[] b;
-						if (intMax == 0xFFFF)
-						{
-							b = ReadPlp();
-							if (b == null) return null;
-						}
-						else
-						{
-							int n = UInt16();
-							if (n == 0xFFFF) return null;
-							b = Take(n);
-						}
-						if (bytType == 0xA5 || bytType == 0xAD) return b;
-						return (bytType == 0xE7 || bytType == 0xEF) ? Encoding.Unicode.GetString(b) : VarCharEncoding.GetString(b);
+						if (UInt16() == 0xFFFF)
+							throw new NotSupportedException("varchar(max) and nvarchar(max) parameters are not supported.");
+						Take(5);
+						int n = UInt16();
+						if (n == 0xFFFF) return null;
+						byte[] b = Take(n);
+						return bytType == 0xE7 ? Encoding.Unicode.GetString(b) : VarCharEncoding.GetString(b);
 					}
 					case 0x63:
-					case 0x23:
 					{
 						Int32();
 						Take(5);
 						int n = Int32();
-						if (n == -1) return null;
-						byte[] b = Take(n);
-						return bytType == 0x63 ? Encoding.Unicode.GetString(b) : VarCharEncoding.GetString(b);
+						return n == -1 ? null : Encoding.Unicode.GetString(Take(n));
 					}
 					default:
 						throw new NotSupportedException("Unsupported parameter type 0x" + bytType.ToString("X2"));
 				}
-			}
-
-			private byte[] ReadPlp()
-			{
-				long lngTotal = BitConverter.ToInt64(Take(8), 0);
-				if (lngTotal == -1) return null;
-				MemoryStream objOut = new MemoryStream();
-				while (true)
-				{
-					int n = Int32();
-					if (n == 0) break;
-					objOut.Write(Take(n), 0, n);
-				}
-				return objOut.ToArray();
 			}
 
 			private static DateTime ToDateTime(byte[] b)
