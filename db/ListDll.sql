@@ -422,6 +422,7 @@ CREATE PROCEDURE Gen_ParkingBay @Date datetime, @BaseStation varchar(3)
 AS
 BEGIN
 	DELETE FROM ParkingBayAllocation WHERE FlightDate = @Date AND BaseStation = @BaseStation;
+	DELETE FROM ParkingBayAllocation WHERE FlightId IN (SELECT FlightId FROM Flight WHERE FlightDate = @Date AND BaseStation = @BaseStation);
 	INSERT INTO ParkingBayAllocation(FlightId, FlightDate, BaseStation, Seq, ParkingBay)
 		SELECT FlightId, FlightDate, BaseStation, ROW_NUMBER() OVER (ORDER BY STA, FlightId), NULL
 		FROM Flight WHERE FlightDate = @Date AND BaseStation = @BaseStation;

@@ -4,6 +4,7 @@
 // every other statement goes to SQLite with the variables bound as its parameters. Only what
 // SQLite reads differently is translated: '+' beside a string literal joins strings, Limit is an
 // ordinary name, ISNULL( is IFNULL(, N'...' is a plain string, SELECT TOP n ... ends in LIMIT n.
+// Dates written as text into datetime columns are rewritten by triggers in the parameters' form.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -58,6 +59,27 @@ namespace SqlServerStandIn
 				Outcome objOutcome = Execute(strBatch, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase));
 				if (objOutcome.Error != null)
 					throw new InvalidDataException(strPath + ": " + objOutcome.Error + "\n" + strBatch);
+			}
+			AddDateTriggers();
+		}
+
+		/// <summary>
+		/// SQL Server reads a date written as text ('2026-12-20', '2026-12-20 08:00') into a datetime
+		/// column as a date; SQLite keeps the text. A trigger on each table with such columns rewrites
+		/// these values in the form that parameters are kept in, so that they compare as dates.
+		/// </summary>
+		private void AddDateTriggers()
+		{
+			Outcome objColumns = new Outcome();
+			RunSqlite("SELECT m.name, c.name FROM sqlite_master m, pragma_table_info(m.name) c WHERE m.type = 'table' " +
+				"AND lower(c.type) IN ('datetime', 'smalldatetime', 'date')", new Dictionary<string, object>(), objColumns, true);
+			foreach (IGrouping<string, object[]> grpTable in objColumns.Results[0].Rows.GroupBy(r => (string)r[0]))
+			{
+				string strSet = string.Join(", ", grpTable.Select(r => string.Format(
+					"[{0}] = CASE WHEN typeof([{0}]) = 'text' THEN IFNULL(strftime('%Y-%m-%d %H:%M:%f', [{0}]), [{0}]) ELSE [{0}] END", r[1])));
+				foreach (string strEvent in new[] { "INSERT", "UPDATE" })
+					RunSqlite("CREATE TRIGGER [" + grpTable.Key + "_" + strEvent + "_Dates] AFTER " + strEvent + " ON [" + grpTable.Key + "] BEGIN " +
+						"UPDATE [" + grpTable.Key + "] SET " + strSet + " WHERE rowid = NEW.rowid; END", new Dictionary<string, object>(), new Outcome(), false);
 			}
 		}
 

@@ -52,7 +52,7 @@ public class clsListCarrierTests
 				Assert.True(NewCarrier(cnn, strCarrier, "Carrier " + strCarrier).Add());
 			Db.Exec(cnn, "UPDATE ListCarrier SET Country = @p0 WHERE Carrier IN ('V1', 'V2', 'D1')", "VN");
 			Assert.True(NewCarrier(cnn, "D1", "").Delete());
-			Db.Exec(cnn, "INSERT INTO HandlingContract(Carrier, FromDate, ToDate) VALUES(@p0, @p1, @p2)", "V1", new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
+			Db.Exec(cnn, "INSERT INTO HandlingContract(Carrier, FromDate, ToDate) VALUES(@p0, @p1, @p2)", "V1", "2026-01-01", "2026-12-31");
 			Db.Exec(cnn, "INSERT INTO HandlingContract(Carrier, FromDate, ToDate) VALUES(@p0, @p1, @p2)", "T1", new DateTime(2027, 1, 1), DBNull.Value);
 
 			clsListCarrier objCarrier = NewCarrier(cnn, "V1", "");

@@ -23,10 +23,14 @@ public class clsParkingBayTests
 		return objBay;
 	}
 
+	/// <summary>
+	/// Puts in a flight on the day of its STA, with its day and STA written as text, as users do.
+	/// </summary>
 	private static void AddFlight(SqlConnection cnn, int intFlightId, string strAircraft, string strType, int intStaMinutes, int intStdMinutes)
 	{
+		DateTime datSta = datDay.AddMinutes(intStaMinutes);
 		Db.Exec(cnn, "INSERT INTO Flight(FlightId, Carrier, FlightNo, FlightDate, BaseStation, Aircraft, STA, STD, FlightType) VALUES(@p0, 'PB', @p1, @p2, 'PBS', @p3, @p4, @p5, @p6)",
-			intFlightId, "PB" + intFlightId, datDay, strAircraft, datDay.AddMinutes(intStaMinutes), datDay.AddMinutes(intStdMinutes), strType);
+			intFlightId, "PB" + intFlightId, datSta.ToString("yyyy-MM-dd"), strAircraft, datSta.ToString("yyyy-MM-dd HH:mm"), datDay.AddMinutes(intStdMinutes), strType);
 	}
 
 	/// <summary>
@@ -108,6 +112,12 @@ public class clsParkingBayTests
 			Assert.Equal(new[] { "8801:", "8802:B3", "8803:B1", "8804:", "8805:" }, Bays(objBay.AllocateParkingBay(datDay, "PBS")));
 			using (SqlCommand cmd = new SqlCommand("SELECT COUNT(*) FROM ParkingBayAllocation WHERE BaseStation = 'PBS'", cnn))
 				Assert.Equal(5, Convert.ToInt32(cmd.ExecuteScalar()));
+
+			// A flight allocated on the next day, then moved to this day, gets its bay here.
+			AddFlight(cnn, 8806, "PNB", "DOM", 1440 + 720, 1440 + 780);
+			Assert.Equal(new[] { "8806:B1" }, Bays(objBay.AllocateParkingBay(datDay.AddDays(1), "PBS")));
+			Db.Exec(cnn, "UPDATE Flight SET FlightDate = @p0, STA = @p1, STD = @p2 WHERE FlightId = 8806", datDay, datDay.AddHours(12), datDay.AddHours(13));
+			Assert.Equal(new[] { "8801:", "8802:B3", "8803:B1", "8804:", "8805:", "8806:B1" }, Bays(objBay.AllocateParkingBay(datDay, "PBS")));
 		}
 	}
 }
