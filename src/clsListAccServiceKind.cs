@@ -166,7 +166,7 @@ namespace ListDll
 		/// </returns>
 		public bool Update() {
 			try {
-                string strSQL = "UPDATE ListAccServiceKind SET "
+                string strSQL = "UPDATE ListAccServiceKind SET ServiceKind = @ServiceKind"
                                 + " WHERE ServiceKind = @ServiceKind";
 				SqlCommand objCommand;
                 SqlParameter parServiceKind ;

@@ -98,8 +98,9 @@ namespace ListDll
                 dtrItem = cmdItem.ExecuteReader();
 
                 // Only the first row is read. If no row matches, the fields keep their earlier
-                // values and the method still returns true.
-                if (dtrItem.Read())
+                // values and the method returns false.
+                bool blnFound = dtrItem.Read();
+                if (blnFound)
                 {
                     // Each column is read in its own try, so a missing column or an Odr that
                     // cannot be converted keeps the old value and the next column is still read.
@@ -132,7 +133,7 @@ namespace ListDll
                 }
                 cmdItem.Dispose();
                 dtrItem.Close();
-                return true;
+                return blnFound;
             }
             catch (Exception ex)
             {

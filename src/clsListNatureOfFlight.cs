@@ -17,7 +17,7 @@ namespace ListDll
         /// </summary>
         public SqlConnection cnnCls;
         private string mvarNatureOfFlight;
-        private string mvarDescription;
+        private string mvarDescription = string.Empty;
        
         #region Properties
         
@@ -240,6 +240,7 @@ namespace ListDll
                 
                 // Returns true even when no row matched.
                 cmbItemCommandUpdate.ExecuteNonQuery();
+                cmbItemCommandUpdate.Dispose();
                 return true;
 
             }

@@ -41,7 +41,7 @@ namespace ListDll
         /// <summary>
         /// Holds the value of the Group attribute
         /// </summary>
-        private string mvarGroup;
+        private string mvarGroup = string.Empty;
 
         /// <summary>
         /// Holds the value of the Wide attribute
@@ -61,7 +61,7 @@ namespace ListDll
         /// <summary>
         /// Holds the value of the NextBay attribute
         /// </summary>
-        private string mvarNextBay;
+        private string mvarNextBay = string.Empty;
 
         /// <summary>
         /// Holds the value of the PriorityOrder attribute
@@ -71,17 +71,17 @@ namespace ListDll
         /// <summary>
         /// Holds the value of the ReservedFrom attribute
         /// </summary>
-        private string mvarReservedFrom;
+        private string mvarReservedFrom = string.Empty;
 
         /// <summary>
         /// Holds the value of the ReservedTo attribute
         /// </summary>
-        private string mvarReservedTo;
+        private string mvarReservedTo = string.Empty;
 
         /// <summary>
         /// Holds the value of the FlightType attribute
         /// </summary>
-        private string mvarFlightType;
+        private string mvarFlightType = string.Empty;
         
         // Getters and Setters
 		public string ParkingBay
@@ -354,8 +354,8 @@ namespace ListDll
                 // than a size are cut to that length when sent, such as a 7 character bay name
                 // becoming 5.
                 objParam = new SqlParameter("@ParkingBay", SqlDbType.VarChar, 5);
-                // A null string Value makes SqlClient treat the parameter as not supplied. Call
-                // ResetAll first so unset strings are sent as empty strings instead.
+                // A null string Value makes SqlClient treat the parameter as not supplied, so
+                // ParkingBay must be set. The other strings start empty, as after ResetAll.
                 objParam.Value = mvarParkingBay;
                 cmdTmp.Parameters.Add(objParam);
 

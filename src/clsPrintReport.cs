@@ -44,7 +44,8 @@ namespace ListDll
 
 		#region Private Method
 		/// <summary>
-		/// One document per instance. Each PrintInvoice reloads it from file before binding data.
+		/// The instance's document. Each print reloads it from file before binding data; a preview
+		/// keeps the document it shows, and a new one takes its place.
 		/// </summary>
 		private ReportDocument oRpt = new ReportDocument();
 		private SqlConnection cnn = new SqlConnection();
@@ -117,9 +118,10 @@ namespace ListDll
 					else
 					{
 						frmReportViewer frmViewer = new frmReportViewer();
-						// The viewer shows this same document, and its Load handler reads it when
-						// the form opens.
+						// The viewer keeps this document, and its Load handler reads it when the form
+						// opens, so a later call loads a new one.
 						frmViewer.oRpt = this.oRpt;
+						this.oRpt = new ReportDocument();
 						frmViewer.Show();
 					}
 				}
@@ -168,7 +170,7 @@ namespace ListDll
                 }
                 else
                 {
-                    ReportDocument rpt = new ReportDocument();
+                    ReportDocument rpt = this.oRpt;
                     rpt.Load(this.ReportPath + this.ReportFile);
                     rpt.SetDataSource(ds.Tables["BDP"]);
                     this.SetParameterToReport(arrParameterFieldName, arrParameterDiscreteValue);

@@ -30,22 +30,22 @@ namespace ListDll
         /// <summary>
         /// Holds the value of the ServiceCode attribute
         /// </summary>
-        private string mvarServiceCode;
+        private string mvarServiceCode = string.Empty;
 
         /// <summary>
         /// Holds the value of the ServiceName attribute
         /// </summary>
-        private string mvarServiceName;
+        private string mvarServiceName = string.Empty;
 
         /// <summary>
         /// Holds the value of the Capacity attribute
         /// </summary>
-        private string mvarCapacity;
+        private string mvarCapacity = string.Empty;
 
         /// <summary>
         /// Holds the value of the ServiceKind attribute
         /// </summary>
-        private string mvarServiceKind;
+        private string mvarServiceKind = string.Empty;
 
         /// <summary>
         /// Holds the value of the ShowInSMIS attribute
@@ -55,7 +55,7 @@ namespace ListDll
         /// <summary>
         /// Holds the value of the Unit attribute
         /// </summary>
-        private string mvarUnit;
+        private string mvarUnit = string.Empty;
 
         /// <summary>
         /// Holds the value of the Price attribute
@@ -65,7 +65,7 @@ namespace ListDll
         /// <summary>
         /// Holds the value of the Remarks attribute
         /// </summary>
-        private string mvarRemarks;
+        private string mvarRemarks = string.Empty;
         
         // Getters and Setters
 		public int ServiceId

@@ -131,10 +131,13 @@ namespace SqlServerStandIn
 
 			List<string> lstNames = new List<string>();
 			List<object> lstValues = new List<object>();
+			HashSet<string> setDefaults = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 			while (rdr.Pos < bytMessage.Length)
 			{
 				lstNames.Add(rdr.Unicode(rdr.Byte()));
-				rdr.Byte();	// status flags
+				// Status 0x02: no value, the parameter's default; SqlClient sends it for a null Value.
+				if ((rdr.Byte() & 0x02) != 0)
+					setDefaults.Add(lstNames[lstNames.Count - 1]);
 				lstValues.Add(rdr.Value());
 			}
 
@@ -143,13 +146,18 @@ namespace SqlServerStandIn
 			{
 				// sp_executesql: the statement, its declarations, then the named values.
 				for (int i = 2; i < lstNames.Count; i++)
+				{
+					if (setDefaults.Contains(lstNames[i]))
+						return Outcome.Failed("The parameterized query '(" + lstValues[1] + ")" + lstValues[0] + "' expects the parameter '" + lstNames[i] + "', which was not supplied.");
 					dicParams[lstNames[i]] = lstValues[i];
+				}
 				return objEngine.Execute(Convert.ToString(lstValues[0]), dicParams);
 			}
 			if (strName == null)
 				return Outcome.Failed("Unsupported procedure id " + intProcId);
 			for (int i = 0; i < lstNames.Count; i++)
-				dicParams[lstNames[i]] = lstValues[i];
+				if (!setDefaults.Contains(lstNames[i]))
+					dicParams[lstNames[i]] = lstValues[i];
 			return objEngine.ExecuteProcedure(strName, dicParams);
 		}
 

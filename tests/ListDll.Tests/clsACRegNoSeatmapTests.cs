@@ -55,7 +55,7 @@ public class clsACRegNoSeatmapTests
 		using (SqlConnection cnn = Db.Open())
 		{
 			clsACRegNoSeatmap objSeatmap = Add(cnn, "VN-S05", "SM-C", "OK");
-			Assert.False(new clsACRegNoSeatmap { cnnCls = cnn, ACRegNo = "VN-S05", Seatmap = "SM-C" }.Add());
+			Assert.False(new clsACRegNoSeatmap { cnnCls = cnn, ACRegNo = "VN-S05", Seatmap = "SM-C", UserId = "tester", Status = "OK" }.Add());
 			objSeatmap.UserId = "other";
 			objSeatmap.Status = "XX";
 			Assert.True(objSeatmap.Update());

@@ -17,8 +17,7 @@ public class clsListAccServiceKindTests
 			Assert.True(new clsListAccServiceKind { cnnCls = cnn, ServiceKind = "BHS" }.Add());
 			Assert.Equal(new[] { "BHS", "AHM" }, objKind.GetAll().Tables["ListAccServiceKind"].Rows.Cast<DataRow>().Select(r => (string)r["ServiceKind"]));
 			Assert.True(objKind.GetByKey());
-			// The given UPDATE has an empty SET list, so the server refuses it.
-			Assert.False(objKind.Update());
+			Assert.True(objKind.Update());
 			Assert.True(objKind.Delete());
 			Assert.False(objKind.GetByKey());
 		}

@@ -24,6 +24,8 @@ public class clsListAircraftGroupTests
 			Assert.Equal(2, objGroup.Odr);
 			Assert.Equal(15, objGroup.MinPushTime);
 			Assert.Equal(40, objGroup.MinParkTime);
+			objGroup.AircraftGroupId = 99;
+			Assert.False(objGroup.GetByKey());
 		}
 	}
 }

@@ -13,7 +13,7 @@ public class clsListClassDefineTests
 		{
 			foreach (string strMaster in new[] { "Y", "C", "F" })
 				Assert.True(new clsListClassDefine { cnnCls = cnn, Carrier = "CD", Master = strMaster, Equivalent = strMaster + "BM" }.Add("adder"));
-			clsListClassDefine objClass = new clsListClassDefine { cnnCls = cnn, Carrier = "CD", Master = "C" };
+			clsListClassDefine objClass = new clsListClassDefine { cnnCls = cnn, Carrier = "CD", Master = "C", Equivalent = "CBM" };
 			Assert.False(objClass.Add("adder"));
 			Assert.Equal(new[] { "F", "C", "Y" }, objClass.GetByCarrier().Tables["ListClassDefine"].Rows.Cast<DataRow>().Select(r => (string)r["Master"]));
 

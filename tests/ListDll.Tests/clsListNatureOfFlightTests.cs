@@ -21,6 +21,10 @@ public class clsListNatureOfFlightTests
 			Assert.NotEmpty(objNature.GetAll().Tables["ListNatureOfFlight"].Rows);
 			Assert.True(objNature.Delete());
 			Assert.False(objNature.GetByKey());
+
+			// With the description never set, Add and Update still work.
+			Assert.True(new clsListNatureOfFlight { cnnCls = cnn, NatureOfFlight = "FERRY" }.Add());
+			Assert.True(new clsListNatureOfFlight { cnnCls = cnn, NatureOfFlight = "FERRY" }.Update());
 		}
 	}
 }

@@ -13,7 +13,6 @@ public class clsParkingBayTests
 	{
 		clsParkingBay objBay = new clsParkingBay();
 		objBay.cnnCls = cnn;
-		objBay.ResetAll();
 		objBay.ParkingBay = strBay;
 		objBay.Wide = intWide;
 		objBay.Length = intLength;

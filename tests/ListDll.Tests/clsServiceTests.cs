@@ -8,8 +8,9 @@ public class clsServiceTests
 {
 	private static clsService NewService(SqlConnection cnn, int intId, string strName, string strKind, decimal decPrice)
 	{
-		return new clsService { cnnCls = cnn, ServiceId = intId, ServiceCode = "SV" + intId, ServiceName = strName, Capacity = "", ServiceKind = strKind,
-			ShowInSMIS = true, Unit = "EACH", Price = decPrice, Remarks = "" };
+		// Capacity and Remarks are left unset, as callers leave optional fields.
+		return new clsService { cnnCls = cnn, ServiceId = intId, ServiceCode = "SV" + intId, ServiceName = strName, ServiceKind = strKind,
+			ShowInSMIS = true, Unit = "EACH", Price = decPrice };
 	}
 
 	[Fact]
